@@ -76,4 +76,16 @@ public class JobTests
         Assert.False(scene.screen.activeSelf);
         Assert.Equal(1, Time.timeScale);
     }
+
+    [Theory] // each follow-up hangs on the option it answers; the others end the talk
+    [InlineData("We offer health insurance", "How much is the salary?", "Can you provide more details on benefits?")]
+    [InlineData(Closing, "How much is the salary?", "I'm expecting above $70k.")]
+    [InlineData("Product designers", "What positions are available?", "I'm looking for a design role.", "Tell me more about product design.")]
+    public void EachFollowUpAnswersItsOwnOption(string reply, params string[] answers)
+    {
+        scene.Walk("w", 1);
+        foreach (var answer in answers)
+            scene.Answer(answer);
+        Assert.StartsWith(reply, scene.output.text);
+    }
 }

@@ -111,13 +111,13 @@ public class AIRecruiter : MonoBehaviour
         });
 
         // Build the tree structure
-        salaryNode.NextNodes.Add(benefitsNode);
+        salaryNode.NextNodes.AddRange(new List<DialogueNode> { null, null, benefitsNode });
 
         benefitsNode.NextNodes.AddRange(new List<DialogueNode> { healthInsuranceNode, ptoNode, remoteNode });
 
         positionNode.NextNodes.AddRange(new List<DialogueNode> { devRoleNode, managerRoleNode, designRoleNode });
 
-        designRoleNode.NextNodes.Add(productDesignNode); // Only add one node to this node
+        designRoleNode.NextNodes.AddRange(new List<DialogueNode> { null, null, productDesignNode }); // Only the product design option has a follow-up
 
         // Initial setup of the dialogue tree
         currentNode = new DialogueNode("Hello! How can I assist you today?", new List<string>
@@ -143,7 +143,7 @@ public class AIRecruiter : MonoBehaviour
             if (input.Contains(currentNode.Options[i].ToLower()))
             {
                 // No follow-up for this option: end the conversation
-                if (i >= currentNode.NextNodes.Count)
+                if (i >= currentNode.NextNodes.Count || currentNode.NextNodes[i] == null)
                     break;
 
                 // Navigate to the next node
