@@ -18,11 +18,11 @@ public class playerMovement : MonoBehaviour
 
     void Update() {
         // Get input axes from the keyboard (WASD keys)
-        float moveXT = Input.GetAxis("Horizontal");
-        float moveZT = Input.GetAxis("Vertical");
+        float moveX = Input.GetAxis("Horizontal");
+        float moveZ = Input.GetAxis("Vertical");
 
         // Calculate the movement direction
-        Vector3 movement = new Vector3(moveXT, 0, moveZT);
+        Vector3 movement = new Vector3(moveX, 0, moveZ);
 
         // Limiting player speed
         movement = Vector3.ClampMagnitude(movement, 1);
